@@ -16,9 +16,9 @@ namespace FLZ_MFC
         {
             try
             {
-                // Checks the working directory, so the driver fails here with a log entry instead
+                // Checks the application directory, so the driver fails here with a log entry instead
                 // of throwing when the native library is missing.
-                if (!File.Exists(Directory.GetCurrentDirectory() + "\\PCSCALE.DLL"))
+                if (!File.Exists(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "PCSCALE.DLL")))
                 {
                     DLL_Logs.AddErro("Não foi encontrada a DLL PCSCALE.DLL!");
                     return false;

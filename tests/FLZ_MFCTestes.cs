@@ -38,13 +38,24 @@ public class FLZ_MFCTestes
     }
 
     [Fact]
-    public void SemPcscaleNaPastaNaoAbre()
+    public void PcscaleDaPastaDoProgramaComOutraPastaDeTrabalho()
     {
         string pasta = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName);
         try
         {
-            Assert.False(balanca.AbrirPorta(7));
+            decimal peso;
+            Assert.True(Pesar("2 3\n", 1, out peso));
+            string dll = Path.Combine(pasta, "PCSCALE.DLL");
+            File.Move(dll, dll + ".x");
+            try
+            {
+                Assert.False(balanca.AbrirPorta(7));
+            }
+            finally
+            {
+                File.Move(dll + ".x", dll);
+            }
             Assert.Contains("Não foi encontrada a DLL PCSCALE.DLL!", File.ReadAllText("DLL_Logs.txt"));
         }
         finally
